@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CabecaInimigoScript : MonoBehaviour
+{
+    public SpriteRenderer sprite;
+
+    void Awake()
+    {
+        sprite = GetComponent<SpriteRenderer>();
+    }
+}
