@@ -172,10 +172,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1;
-        public float volume = 1;
+        float volumeAtual = 1;
         public bool mute;
         public bool loop;
         public bool isPlaying;
+
+        public float volume { get { return volumeAtual; } set { volumeAtual = Mathf.Clamp01(value); } }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
