@@ -164,7 +164,7 @@ public static partial class Cenas
     // ---- placeholders ----
 
     // Fields the game fills itself at run time; a placeholder there would only leave a stray object.
-    static readonly string[] PreenchidosPeloJogo = { "player", "spawnador" };
+    static readonly string[] PreenchidosPeloJogo = { "player", "spawnador", "camTransform" };
 
     /// <summary>
     /// Fills every still-null public field of a game component with a blank placeholder named after

@@ -28,8 +28,9 @@ public class Inimigo1Script : InimigoBaseScript
 
     private void OnCollisionEnter2D(Collision2D other)
     {
-        // The player's dash protects it for its first 0.7 s, as against Inimigo3.
-        if (!anim.GetBool("Morte") && other.gameObject.tag == "Player" && (player.GetComponent<PlayerBaseScript>().TempoAtack > 0.7f || !player.GetComponent<Animator>().GetBool("Atack")))
+        // The player's dash protects it for its first 0.7 s, as against Inimigo3. A body blown up by a
+        // revive keeps its collider until its next Update and must not kill the revived player.
+        if (!anim.GetBool("Explosao") && other.gameObject.tag == "Player" && (player.GetComponent<PlayerBaseScript>().TempoAtack > 0.7f || !player.GetComponent<Animator>().GetBool("Atack")))
         {
             player.GetComponent<Animator>().SetBool("Andando", false);
             player.GetComponent<Animator>().SetBool("Atack", false);

@@ -133,8 +133,8 @@ public class Inimigo3Script : InimigoBaseScript
         }
 
         // Kills the player on contact during the lethal window, unless the player is in its own
-        // attack with TempoAtack at 0.7 or less.
-        if (other.gameObject.tag == "Player" && anim.GetBool("AtackMesmo") && player.GetComponent<PlayerBaseScript>().TempoAtack > 0.7f || other.gameObject.tag == "Player" && anim.GetBool("AtackMesmo") && !player.GetComponent<Animator>().GetBool("Atack"))
+        // attack with TempoAtack at 0.7 or less, or this enemy was blown up by the player's revive.
+        if (!anim.GetBool("Explosao") && (other.gameObject.tag == "Player" && anim.GetBool("AtackMesmo") && player.GetComponent<PlayerBaseScript>().TempoAtack > 0.7f || other.gameObject.tag == "Player" && anim.GetBool("AtackMesmo") && !player.GetComponent<Animator>().GetBool("Atack")))
         {
             player.GetComponent<Animator>().SetBool("Andando", false);
             player.GetComponent<Animator>().SetBool("Atack", false);

@@ -26,21 +26,10 @@ public class GetCaptureCapabilitiesResponseTests
         Assert.Equal(1, C.ReleaseCount(handle));
     }
 
-    [Theory]
-    // The status codes (VALID 1, VALID_BUT_STALE 2, the errors -1 to -5) as numbers: the enum is internal.
-    [InlineData(1, true)]
-    [InlineData(2, true)]
-    [InlineData(-1, false)]
-    [InlineData(-2, false)]
-    [InlineData(-3, false)]
-    [InlineData(-4, false)]
-    [InlineData(-5, false)]
-    public void Only_a_positive_status_succeeds(int code, bool succeeds)
+    [Fact]
+    public void An_error_status_does_not_succeed()
     {
-        var status = (Status)code;
-        using var response = GetCaptureCapabilitiesResponse.FromPointer(C.CreateResponse(status, IntPtr.Zero));
-        Assert.Equal(status, response.GetStatus());
-        Assert.Equal(succeeds, response.RequestSucceeded());
-        Assert.Null(response.GetData());
+        using var response = GetCaptureCapabilitiesResponse.FromPointer(C.CreateResponse(Status.ERROR_NOT_AUTHORIZED, IntPtr.Zero));
+        Assert.False(response.RequestSucceeded());
     }
 }

@@ -1,0 +1,332 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// J4–J11, J22, J23: the menu as the host sets it up, driven by clicks.
+public class MenuTests
+{
+    static GameObject O(string nome) => Engine.Objects.First(o => o.name == nome);
+    static string T(string nome) => O(nome).GetComponent<Text>().text;
+    static Image I(string nome) => O(nome).GetComponent<Image>();
+    static int P(string chave) => PlayerPrefs.GetInt(chave);
+    static string Cena() => SceneManager.GetActiveScene().name;
+    static AudioMananger Som => AudioMananger.instancieAudioMananger;
+    static readonly Color Verde = new Color(0, 1, 0, 1), Amarelo = new Color(1, 1, 0, 1);
+
+    static void Menu(params (string chave, int valor)[] prefs)
+    {
+        Comum.Novo();
+        foreach (var p in prefs) PlayerPrefs.SetInt(p.chave, p.valor);
+        Comum.Cena("Menu");
+        Engine.RunFrame();
+    }
+
+    /// <summary>Every click must reach its button: a refused click would pass the checks that expect nothing to happen.</summary>
+    static string Rodar(string roteiro)
+    {
+        string saida = Comum.Rodar(roteiro);
+        Assert.DoesNotContain("can't be pressed", saida);
+        Assert.DoesNotContain("error", saida);
+        return saida;
+    }
+
+    static void NoMarcador(string objeto, string marcador) =>
+        Assert.Equal(O(marcador).transform.position.x, O(objeto).transform.position.x, 0.5);
+
+    [Fact]
+    public void J4_panel_buttons_slide_the_menu_to_their_panel()
+    {
+        Menu();
+        var paineis = new[] { "painelInicio", "painelPer", "painelFase", "painelInfo", "painelConfig" };
+        var passos = new[] {
+            ("SelectPlayer", "painelPer", "posicaoParaEscolhaPlayer"), ("Voltar", "painelInicio", "posicaoInicial"),
+            ("SelectFase", "painelFase", "posicaoParaEscolherFase"), ("VoltarSelectPlayer", "painelPer", "posicaoParaEscolhaPlayer"),
+            ("Voltar", "painelInicio", "posicaoInicial"), ("SelectInfo", "painelInfo", "posicaoParaInfo"),
+            ("Voltar", "painelInicio", "posicaoInicial"), ("SelectConfig", "painelConfig", "posicaoPainelConfig") };
+        foreach (var (botao, painel, marcador) in passos)
+        {
+            Rodar($"click {botao}\nwait 1.05");
+            NoMarcador("painelMenu", marcador);
+            foreach (var p in paineis) Assert.Equal(p == painel, O(p).activeSelf);
+        }
+    }
+
+    [Fact]
+    public void Clicks_during_a_slide_do_nothing()
+    {
+        Menu();
+        Rodar("click SelectPlayer\nwait 0.7\nclick ButtonProximo\nclick Voltar\nwait 1");
+        Assert.Equal("personagem0", I("imagePersonagem").sprite.name);
+        NoMarcador("painelMenu", "posicaoParaEscolhaPlayer");
+        Assert.True(O("painelPer").activeSelf);
+        Assert.False(O("painelInicio").activeSelf);
+        Rodar("click ButtonProximo");
+        Assert.Equal("personagem1", I("imagePersonagem").sprite.name);
+    }
+
+    [Fact]
+    public void J5_each_character_costs_the_price_its_text_shows()
+    {
+        Menu(("coins", 100000));
+        Rodar("click SelectPlayer\nwait 1.05");
+        int moedas = 100000;
+        for (int i = 1; i < 16; i++)
+        {
+            Rodar("click ButtonProximo");
+            Assert.Equal("personagem" + i, I("imagePersonagem").sprite.name);
+            var preco = Regex.Match(T("textoPersonagem"), @"^NEED (\d+) COINS TO BUY\.$");
+            Assert.Equal(P("perComprado" + i) == 0, preco.Success);
+            if (preco.Success)
+            {
+                Assert.Equal(Amarelo, I("quadroPer").color);
+                Rodar("click ButtonSelecionar\nwait 0.05");
+                moedas -= int.Parse(preco.Groups[1].Value);
+                Assert.Equal((moedas, moedas, 1), (P("coins"), DataScript.coins, P("perComprado" + i)));
+                Assert.Equal(moedas.ToString(), T("coins"));
+                Assert.Equal("compraSound", Som.efxSounds.clip.name);
+                Assert.DoesNotMatch("NEED", T("textoPersonagem"));
+            }
+            Assert.Equal(i, P("EscolhaPlayer"));
+            Assert.Equal(Verde, I("quadroPer").color);
+        }
+        Assert.Equal(new float[] { 0, 1, 0, 1 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
+        Rodar("click ButtonProximo");
+        Assert.Equal("COMING SOON!", T("textoPersonagem"));
+    }
+
+    [Fact]
+    public void Too_few_coins_buy_nothing_and_browsing_chooses_only_owned_ones()
+    {
+        Menu(("coins", 499));
+        Rodar("click SelectPlayer\nwait 1.05\nclick ButtonAnterior");
+        Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
+        Rodar("click ButtonProximo\nclick ButtonSelecionar");
+        Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
+        Assert.Equal((499, 0, 0), (P("coins"), P("perComprado1"), P("EscolhaPlayer")));
+        Assert.Equal("NEED 500 COINS TO BUY.", T("textoPersonagem"));
+        Assert.True(O("ButtonSelecionar").GetComponent<Button>().interactable);
+        Rodar("click ButtonProximo\nclick ButtonProximo\nclick ButtonProximo\nclick ButtonProximo");
+        Assert.Equal((5, 5), (P("EscolhaPlayer"), DataScript.escolhaPersonagem));
+        Assert.False(O("ButtonSelecionar").GetComponent<Button>().interactable);
+        Rodar("click ButtonProximo\nclick ButtonProximo");
+        Assert.Equal(6, P("EscolhaPlayer"));
+        Assert.Equal(Amarelo, I("quadroPer").color);
+        Rodar("click ButtonAnterior");
+        Assert.Equal(6, P("EscolhaPlayer"));
+        Assert.Equal(Verde, I("quadroPer").color);
+        Assert.Equal(new Color(0, 1, 0, .4f), I("ButtonSelecionar").color);
+    }
+
+    [Fact]
+    public void The_last_entry_is_never_chosen()
+    {
+        Menu(("coins", 100000));
+        Rodar("click SelectPlayer\nwait 1.05" + string.Concat(Enumerable.Repeat("\nclick ButtonProximo", 16)) + "\nclick ButtonSelecionar");
+        Assert.Equal("emBreve", I("imagePersonagem").sprite.name);
+        Assert.Equal((6, 100000, 0), (P("EscolhaPlayer"), P("coins"), P("perComprado16")));
+        Assert.Equal(new float[4], new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
+        Rodar("click ButtonProximo");
+        Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
+        Assert.Equal("emBreve", I("imagePersonagem").sprite.name);
+
+        Rodar("click Voltar\nwait 1.05\nclick SelectFase\nwait 1.05" + string.Concat(Enumerable.Repeat("\nclick ButtonProximoFase", 5)) + "\nclick ButtonSelecionarFase");
+        Assert.Equal("faseEmBreve", I("imageFase").sprite.name);
+        Assert.Equal((4, 4), (P("EscolhaFase"), DataScript.escolhaFase));
+        Assert.Equal("fundoFase5", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
+    public void J6_stages_are_chosen_by_browsing_and_change_the_background()
+    {
+        Menu(("EscolhaFase", 2));
+        Assert.Equal("fundoFase3", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+        Rodar("click SelectFase\nwait 1.05");
+        Assert.Equal("fase3", I("imageFase").sprite.name);
+        Assert.Equal(Verde, I("quadroStage").color);
+        Rodar("click ButtonAnteriorFase");
+        Assert.Equal((1, 1), (P("EscolhaFase"), DataScript.escolhaFase));
+        Assert.Equal("fase2", I("imageFase").sprite.name);
+        Assert.Equal("fundoFase2", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(Verde, I("quadroStage").color);
+    }
+
+    [Fact]
+    public void J7_sound_button_mutes_and_unmutes_every_source()
+    {
+        Menu(("TemSom", 0));
+        var fontes = new[] { Som.efxSounds, Som.musicSound, Som.flechaSound, Som.Inimigo3Sound };
+        Assert.All(fontes, f => Assert.True(f.mute));
+        Assert.False(Som.musicSound.isPlaying);
+        Assert.Equal("img_semSom", I("ButtonMudaSom").sprite.name);
+        Rodar("click SelectConfig\nwait 1.05\nclick ButtonMudaSom");
+        Assert.Equal(1, P("TemSom"));
+        Assert.All(fontes, f => Assert.False(f.mute));
+        Assert.Equal("musicMenu", Som.musicSound.clip.name);
+        Assert.True(Som.musicSound.isPlaying);
+        Assert.Equal("img_comSom", I("ButtonMudaSom").sprite.name);
+        Rodar("click ButtonMudaSom");
+        Assert.Equal(0, P("TemSom"));
+        Assert.All(fontes, f => Assert.True(f.mute));
+        Assert.Equal("img_semSom", I("ButtonMudaSom").sprite.name);
+    }
+
+    static readonly string[] Traduzidos = { "textPainelConfig", "textGanhaMoeda", "textDevelopers", "textMusicProductor", "tutorial1", "tutorial2", "pack2", "textoPersonagem" };
+    static readonly string[][] Textos = {
+        new[] { "SAVE YOUR GAME DATA IN THE CLOUD OR DOWNLOAD PREVIOUSLY SAVED DATA.", "YOU WON 100 COINS!", "DEVELOPERS:", "MUSIC PRODUCER:",
+            "QUICK TAP \n TO GIVE A \n DASH \n ATTACK", "TAP AND \n HOLD TO \n WALK", "$ 1.99", "I ALWAYS WANTED TO BE A GLADIATOR, BUT I WAS A SPECTATOR. WEAK, SLOW AND CLUELESS." },
+        new[] { "SALVE SEUS DADOS DO JOGO NA NUVEM OU BAIXE DADOS JÁ SALVOS ANTERIORMENTE.", "VOCÊ GANHOU 100 MOEDAS!", "DESENVOLVEDORES:", "PRODUÇÃO MUSICAL:",
+            "TOQUE RÁPIDO PARA DAR UM DASH ATTACK", "TOQUE E SEGURE \n PARA CAMINHAR", "R$ 2.99", "SEMPRE QUIS SER UM GLADIADOR, MAS ERA APENAS ESPECTADOR. FRACO, LENTO E SEM NOÇÃO." } };
+
+    static void NaLingua(int lingua)
+    {
+        Assert.Equal(lingua, P("Lingua"));
+        Assert.Equal(Textos[lingua], Traduzidos.Select(T));
+        Assert.Equal(lingua == 0 ? "bandeiraEUA" : "bandeiraBrasil", I("TrocaBandeira").sprite.name);
+    }
+
+    [Fact]
+    public void J8_the_flag_switches_every_text_between_the_languages()
+    {
+        Menu(("Lingua", 1));
+        NaLingua(1);
+        Rodar("click SelectConfig\nwait 1.05\nclick TrocaBandeira");
+        NaLingua(0);
+        Rodar("click TrocaBandeira");
+        NaLingua(1);
+    }
+
+    [Fact]
+    public void J9_a_cloud_save_comes_back_on_another_device()
+    {
+        Menu(("coins", 700), ("perComprado3", 1), ("RecordPontos", 120));
+        Rodar("click SelectConfig\nwait 1.05\nclick ButtonSalvarNuvem\nwait 1");
+        Assert.Equal("YOU WILL REPLACE EXISTING DATA IN THE CLOUD. DO YOU WISH TO CONTINUE?", T("textPainelYesOurNo"));
+        Assert.Equal(0, O("painelYesNo").transform.position.y, 0.1);
+        Assert.Contains("Cloud save: Success", Rodar("click ButtonAceitar\nwait 1"));
+        Assert.True(O("painelYesNo").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+
+        Menu();
+        Rodar("click SelectConfig\nwait 1.05\nclick ButtonCarregarNuvem\nwait 1");
+        Assert.Equal("YOU WILL REPLACE EXISTING DATA ON THE DEVICE. DO YOU WISH TO CONTINUE?", T("textPainelYesOurNo"));
+        Rodar("click ButtonAceitar\nwait 0.1");
+        Assert.Equal((700, 1, 120), (P("coins"), P("perComprado3"), P("RecordPontos")));
+        Assert.Equal(700, DataScript.coins);
+        Assert.Equal("700", T("coins"));
+    }
+
+    [Fact]
+    public void Cloud_needs_a_signed_in_user_and_No_cancels()
+    {
+        Menu(("coins", 300));
+        Assert.True(Social.localUser.authenticated);
+        string log = Rodar("click SelectConfig\nwait 1.05\nclick ButtonSalvarNuvem\nwait 1\nclick ButtonNegar\nwait 1");
+        Assert.DoesNotContain("Cloud", log);
+        Assert.True(O("painelYesNo").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+
+        Social.localUser.SignOut();
+        log = Rodar("click ButtonSalvarNuvem\nwait 1\nclick ButtonAceitar\nwait 1\nclick ButtonCarregarNuvem\nwait 1\nclick ButtonAceitar\nwait 1");
+        Assert.Contains("Cloud save failed: AuthenticationError", log);
+        Assert.Contains("Cloud load failed: AuthenticationError", log);
+        Assert.DoesNotContain("written", log);
+        Assert.Equal(300, P("coins"));
+    }
+
+    [Fact]
+    public void J10_a_finished_video_gives_100_coins()
+    {
+        Menu();
+        Rodar("click ViewAdsForReward\nwait 0.4");
+        Assert.Equal("WATCH A VIDEO AD TO WIN 100 COINS?", T("textPanel"));
+        NoMarcador("panelYesNoAds", "posicaoInicial");
+        Assert.Contains("showing ad rewardedVideo", Rodar("click ShowRewardedAd\nwait 1"));
+        Assert.Equal(100, P("coins"));
+        Assert.Equal("100", T("coins"));
+        Assert.Equal(O("positionInitial").transform.position.y, O("panelYesNoAds").transform.position.y, 0.01);
+        Assert.Equal(0, O("painelGanhaMoeda").transform.position.y, 0.2);
+    }
+
+    [Fact]
+    public void A_video_pays_once_until_OK_and_No_pays_nothing()
+    {
+        Menu(("Lingua", 1));
+        Rodar("click ViewAdsForReward\nwait 0.4");
+        Assert.Equal("ASSISTIR UM VIDEO AD PARA GANHAR 100 MOEDAS?", T("textPanel"));
+        Rodar("click ReturnPanelYesNoAds\nwait 0.4");
+        Assert.Equal(O("positionInitial").transform.position.y, O("panelYesNoAds").transform.position.y, 0.01);
+        Assert.Equal(0, P("coins"));
+        Rodar("click ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 0.4\nclick ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 1");
+        Assert.Equal(100, P("coins"));
+        Rodar("click ButtonOKGanhaMoeda\nwait 1");
+        Assert.True(O("painelGanhaMoeda").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+        Rodar("click ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 1");
+        Assert.Equal(200, P("coins"));
+    }
+
+    [Fact]
+    public void J11_start_fades_out_then_loads_the_chosen_stage()
+    {
+        Menu(("PrimeiraVez", 1), ("EscolhaFase", 2));
+        var tela = I("telaPrtea");
+        Rodar("click CarregaSceneStart\nwait 0.75");
+        Assert.Equal((1f, 1f), (tela.color.a, Som.musicSound.volume));
+        Rodar("wait 1");
+        Assert.Equal(0.62, tela.color.a, 0.03);
+        Assert.Equal(0.05, Som.musicSound.volume, 0.03);
+        Rodar("wait 1.4");
+        Assert.Equal("Menu", Cena());
+        Rodar("wait 0.2");
+        Assert.Equal("Fase3", Cena());
+    }
+
+    [Fact]
+    public void Without_PrimeiraVez_start_and_the_info_button_load_the_tutorial()
+    {
+        Menu(("EscolhaFase", 2));
+        Rodar("click CarregaSceneStart\nwait 3.4");
+        Assert.Equal("Tutorial", Cena());
+        Menu(("PrimeiraVez", 1));
+        Rodar("click SelectInfo\nwait 1.05\nclick Tutorial\nwait 0.05");
+        Assert.Equal("Tutorial", Cena());
+    }
+
+    [Fact]
+    public void J22_one_audio_manager_plays_through_every_scene()
+    {
+        Comum.Novo();
+        PlayerPrefs.SetInt("PrimeiraVez", 1);
+        PlayerPrefs.SetInt("EscolhaFase", 1);
+        Comum.Cena("Logo");
+        var som = Som;
+        Engine.Run(7.1f);
+        Assert.Equal("Menu", Cena());
+        Assert.Equal("musicMenu", som.musicSound.clip.name);
+        var alturas = Enumerable.Range(0, 5).Select(_ => { Rodar("click SelectConfig\nwait 1.05\nclick Voltar\nwait 1.05"); return som.efxSounds.pitch; }).ToList();
+        Assert.All(alturas, a => Assert.InRange(a, 0.95f, 1.05f));
+        Assert.True(alturas.Distinct().Count() > 1);
+        Rodar("click CarregaSceneStart\nwait 3.4");
+        Assert.Equal("Fase2", Cena());
+        Assert.Same(som, Som);
+        Assert.Single(Engine.Objects, o => o.GetComponent<AudioMananger>() != null);
+        Assert.Equal("musica2_fase", som.musicSound.clip.name);
+        Assert.Equal(1f, som.musicSound.volume);
+        Engine.Run(8f);
+        Assert.Equal("audioAttack1", som.Inimigo3Sound.clip.name);
+        Assert.InRange(som.Inimigo3Sound.pitch, 0.95f, 1.05f);
+        Assert.NotEqual(1f, som.Inimigo3Sound.pitch); // 1 is the source's untouched default
+        Assert.NotEqual("audioAttack1", som.efxSounds.clip.name);
+    }
+
+    [Fact]
+    public void J23_the_background_fills_the_view_times_ajusteTela()
+    {
+        Menu();
+        var fundo = O("fundoMenu");
+        var tamanho = fundo.GetComponent<SpriteRenderer>().sprite.bounds.size;
+        float altura = Camera.main.orthographicSize * fundo.GetComponent<AspectRatioSprie>().ajusteTela;
+        Assert.Equal(altura * Screen.width / Screen.height, fundo.transform.localScale.x * tamanho.x, 0.001);
+        Assert.Equal(altura, fundo.transform.localScale.y * tamanho.y, 0.001);
+    }
+}
