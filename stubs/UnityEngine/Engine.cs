@@ -425,7 +425,7 @@ namespace UnityEngine
         {
             foreach (Corrotina c in corrotinas.ToArray())
             {
-                if (c.dono == dono && (it == null || c.it == it)) { c.fim = true; corrotinas.Remove(c); }
+                if (c.dono == dono && c.it == it) { c.fim = true; corrotinas.Remove(c); }
             }
         }
 

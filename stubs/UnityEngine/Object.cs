@@ -76,7 +76,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return t; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return ativo; } }
         public bool activeInHierarchy { get { return ativo && (t.pai is null || t.pai.go.activeInHierarchy); } }
 
@@ -137,18 +136,6 @@ namespace UnityEngine
             return lista.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T proprio = GetComponent<T>();
-            if (proprio != null) return proprio;
-            foreach (Transform f in t.filhos)
-            {
-                T achado = f.go.GetComponentInChildren<T>();
-                if (achado != null) return achado;
-            }
-            return default(T);
-        }
-
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SendMessage(string methodName) { Engine.Chamar(this, methodName); }
@@ -191,7 +178,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type tipo) { return go.GetComponent(tipo); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 
         public T GetComponentInParent<T>()
         {
@@ -222,8 +208,6 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) { Engine.PararCorrotinas(this, routine); }
 
-        public void StopAllCoroutines() { Engine.PararCorrotinas(this, null); }
-
         public void Invoke(string methodName, float time) { Engine.Agendar(this, methodName, time); }
     }
 
@@ -250,8 +234,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return filhos[index]; }
 
-        public Transform Find(string name) { return filhos.Find(f => f.go.name == name); }
-
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
             Vector3 mundo = position;
@@ -262,8 +244,6 @@ namespace UnityEngine
         }
 
         public void Translate(float x, float y, float z) { position += new Vector3(x, y, z); }
-
-        public void Translate(Vector3 translation) { position += translation; }
 
         public void Rotate(Vector3 eulers) { rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
     }

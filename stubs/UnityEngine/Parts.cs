@@ -68,7 +68,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Engine.emFixed ? fixedDeltaTime : 1 / 60f; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get { return (float)Engine.tempo; } }
-        public static int frameCount { get { return (int)Engine.quadro; } }
     }
 
     public class Sprite : Object
@@ -114,7 +113,6 @@ namespace UnityEngine
         [NonSerialized] float[] tempos;
         [NonSerialized] bool[] feitos;
         public float speed = 1;
-        public string estado;
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -127,7 +125,7 @@ namespace UnityEngine
 
         public bool GetBool(string name) { return valores.TryGetValue(name, out bool v) && v; }
         public void SetBool(string name, bool value) { valores[name] = value; }
-        public void Play(string stateName) { estado = stateName; }
+        public void Play(string stateName) { }
 
         internal void Avancar(float dt)
         {
@@ -174,7 +172,6 @@ namespace UnityEngine
         public float pitch = 1;
         float volumeAtual = 1;
         public bool mute;
-        public bool loop;
         public bool isPlaying;
 
         public float volume { get { return volumeAtual; } set { volumeAtual = Mathf.Clamp01(value); } }
@@ -209,7 +206,6 @@ namespace UnityEngine
 
         public Collider2D collider { get; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public class Canvas : Behaviour { }
@@ -223,7 +219,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { return valores.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { valores[key] = value; }
         public static bool HasKey(string key) { return valores.ContainsKey(key); }
-        public static void DeleteKey(string key) { valores.Remove(key); }
         public static void DeleteAll() { valores.Clear(); }
         public static void Save() { }
 

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> ouvintes = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { ouvintes.Add(call); }
-        public void RemoveListener(UnityAction call) { ouvintes.Remove(call); }
 
         public void Invoke()
         {
