@@ -32,12 +32,6 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placement, ShowOptions options)
         {
-            if (!isInitialized)
-            {
-                Console.WriteLine("Unity Ads: not initialized, no ad shown");
-                options?.resultCallback?.Invoke(ShowResult.Failed);
-                return;
-            }
             Console.WriteLine("Unity Ads: showing ad " + (placement ?? "(default)"));
             options?.resultCallback?.Invoke(ShowResult.Finished);
         }
