@@ -57,10 +57,9 @@ public static partial class Cenas
             pontos.perComprado[0] = pontos.perComprado[5] = pontos.perComprado[6] = 1;
             dados.AddComponent<DataScript>();
         }
-        if (!Vivo(AudioMananger.instancieAudioMananger))
+        // A manager destroyed with its world (Engine.Reset) compares equal to null, as in Unity.
+        if (AudioMananger.instancieAudioMananger == null)
         {
-            // A stale instance (after Engine.Reset) would make the new manager destroy itself in Awake.
-            AudioMananger.instancieAudioMananger = null;
             var objeto = new GameObject("AudioMananger");
             var audio = objeto.AddComponent<AudioMananger>();
             audio.efxSounds = Obj("efxSounds", objeto).AddComponent<AudioSource>();
@@ -69,8 +68,6 @@ public static partial class Cenas
             audio.Inimigo3Sound = Obj("Inimigo3Sound", objeto).AddComponent<AudioSource>();
         }
     }
-
-    static bool Vivo(Component c) => c != null && Engine.Objects.Contains(c.gameObject);
 
     static GameObject CriarCamera()
     {

@@ -287,7 +287,7 @@ namespace UnityEngine
             foreach ((Component de, Component para) in pares) CopiarCampos(de, para, mapa);
             if (posicao.HasValue) copia.transform.position = posicao.Value;
             if (rotacao.HasValue) copia.transform.rotation = rotacao.Value;
-            if (!construindo && !copia.prefab && copia.activeInHierarchy) Acordar(copia, true);
+            if (copia.activeInHierarchy) Ativou(copia);
             return (T)mapa[original];
         }
 
