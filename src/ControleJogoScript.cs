@@ -539,7 +539,7 @@ public class ControleJogoScript : MonoBehaviour {
             button_Resume.image.sprite = restart;
             pause = true;
             //aqui vejo se o tempo ou score recordaram caso o player morra.
-            if (contTempo > PlayerPrefs.GetInt("RecordTempo") || pontos > PlayerPrefs.GetInt("RecordPontos")) {
+            if (Mathf.FloorToInt(contTempo) > PlayerPrefs.GetInt("RecordTempo") || pontos > PlayerPrefs.GetInt("RecordPontos")) {
                 //se algum record foi quebrado eu aplico a imagem escrito new record naquele texto
                 textosMenuPause.GetComponent<Image>().sprite = img_newrecord;
 

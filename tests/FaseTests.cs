@@ -162,15 +162,19 @@ public class FaseTests
         Assert.False(Arena.Morto);
     }
 
-    [Fact]
-    public void A_lower_score_keeps_the_records_and_menu_leaves_the_stage()
+    // A run that only equals the record's whole second beats nothing.
+    [Theory]
+    [InlineData(100, 50, 0f)]
+    [InlineData(0, 3, 3.5f)]
+    public void A_lower_score_keeps_the_records_and_menu_leaves_the_stage(int recordPontos, int recordTempo, float tempo)
     {
-        Arena.Fase(0, 1, ("RecordPontos", 100), ("RecordTempo", 50));
+        Arena.Fase(0, 1, ("RecordPontos", recordPontos), ("RecordTempo", recordTempo));
+        Arena.Tempo(tempo);
         Arena.Morrer();
         var s = Comum.Rodar("show\nwait 1.6");
         Assert.Contains("textosMenuPause: image img_Dead", s);
         Assert.DoesNotContain("Social: score", s);
-        Assert.Equal((100, 50), (PlayerPrefs.GetInt("RecordPontos"), PlayerPrefs.GetInt("RecordTempo")));
+        Assert.Equal((recordPontos, recordTempo), (PlayerPrefs.GetInt("RecordPontos"), PlayerPrefs.GetInt("RecordTempo")));
         s = Comum.Rodar("click ButtonMenu\nwait 0.1\nshow\nwait 2\nshow");
         Assert.Contains("scene Loading", s);
         Assert.Contains("scene Menu", s);
