@@ -1,9 +1,19 @@
 // Host (the engine's part): starts the game as the phone does, then reads commands until the input ends.
 using System;
+using System.IO;
 using UnityEngine;
 
 Cenas.Registrar();
+// `-- FILE`: the prefs kept on the device between launches, written back when the app quits.
+string arquivo = args.Length > 0 ? args[0] : null;
+if (arquivo != null && File.Exists(arquivo))
+    foreach (var par in File.ReadAllLines(arquivo))
+        if (par.Contains('='))
+            PlayerPrefs.SetInt(par.Split('=')[0].Trim(), int.Parse(par.Split('=')[1]));
 Engine.LoadScene("Logo");
 string linha;
 while ((linha = Console.ReadLine()) != null)
     Comandos.Executar(linha, Console.Out);
+if (arquivo != null)
+    using (var saida = File.CreateText(arquivo))
+        Comandos.Executar("prefs", saida);
