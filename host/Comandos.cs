@@ -41,7 +41,7 @@ public static class Comandos
                     Tela.Mostrar(saida);
                     break;
                 case "prefs" when p.Length == 1:
-                    foreach (var par in PlayerPrefs.All.OrderBy(par => par.Key, StringComparer.Ordinal))
+                    foreach (var par in PlayerPrefs.All)
                         saida.WriteLine($"{par.Key} = {par.Value}");
                     break;
                 default:

@@ -13,9 +13,8 @@ public static class Comum
 {
     public static void Novo(int semente = 1)
     {
-        Engine.Reset();
+        Engine.Reset(semente);
         Cenas.Registrar();
-        UnityEngine.Random.InitState(semente);
         DataScript.pontos = 0;
         DataScript.tempo = 0;
     }
@@ -44,4 +43,8 @@ public static class Comum
     }
 
     public static GameObject Obj(string nome) { return GameObject.Find(nome); }
+
+    /// <summary>Nobody signed in, as after a sign-in missed at launch.</summary>
+    public static void SemLogin() =>
+        typeof(LocalUser).GetProperty("authenticated").SetValue(Social.localUser, false);
 }

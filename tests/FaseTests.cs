@@ -186,7 +186,7 @@ public class FaseTests
         Arena.Fase();
         Arena.C.RecebePontos(1000);
         Arena.Tempo(120.5f);
-        Social.localUser.SignOut();
+        Comum.SemLogin();
         Arena.Morrer();
         var s = Comum.Rodar("wait 1.6");
         foreach (var a in new[] { "PONTOS_500", "PONTOS_1000", "TEMPO_60", "TEMPO_120" })

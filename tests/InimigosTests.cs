@@ -82,7 +82,7 @@ public class InimigosTests
                 if (o.GetComponent<Inimigo4Script>() == null) continue;
                 // The mage rises from a hole in the arena, not from its door.
                 var p = o.transform.position;
-                Assert.True(Mathf.Abs(p.x) <= 5.5f && Mathf.Abs(p.y) <= 2.25f);
+                Assert.True(System.Math.Abs(p.x) <= 5.5f && System.Math.Abs(p.y) <= 2.25f);
                 Assert.True(Vector2.Distance(p, Arena.P.transform.position) >= 1);
                 Assert.True(Arena.Anim(o).GetBool("Nascendo"));
             }
@@ -102,7 +102,7 @@ public class InimigosTests
         Assert.False(Arena.Morto);
         Comum.Rodar("wait 1");
         Assert.True(Arena.Morto);
-        Assert.True(Vector2.Distance(e.transform.position, Vector2.zero) < 0.8f);
+        Assert.True(Vector2.Distance(e.transform.position, new Vector2()) < 0.8f);
     }
 
     [Theory]

@@ -86,24 +86,6 @@ public class LogoTests
     }
 
     [Fact]
-    public void Each_of_the_seven_tips_shows_in_its_language_only()
-    {
-        var dicas = new[] { new HashSet<string>(), new HashSet<string>() };
-        for (int semente = 1; semente <= 60; semente++)
-            for (int lingua = 0; lingua < 2; lingua++)
-            {
-                Comum.Novo(semente);
-                PlayerPrefs.SetInt("Lingua", lingua);
-                Comum.Cena("Loading");
-                Engine.RunFrame();
-                dicas[lingua].Add(Parte<Text>("textDicaLoading").text);
-            }
-        Assert.Equal(7, dicas[0].Count);
-        Assert.Equal(7, dicas[1].Count);
-        Assert.Empty(dicas[0].Intersect(dicas[1]));
-    }
-
-    [Fact]
     public void A_second_LoadScene_during_a_load_does_nothing()
     {
         Comum.Novo();

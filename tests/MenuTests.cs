@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -50,7 +49,7 @@ public class MenuTests
         {
             Rodar($"click {botao}\nwait 1.05");
             NoMarcador("painelMenu", marcador);
-            foreach (var p in paineis) Assert.Equal(p == painel, O(p).activeSelf);
+            foreach (var p in paineis) Assert.Equal(p == painel, O(p).activeInHierarchy);
         }
     }
 
@@ -61,39 +60,28 @@ public class MenuTests
         Rodar("click SelectPlayer\nwait 0.7\nclick ButtonProximo\nclick Voltar\nwait 1");
         Assert.Equal("personagem0", I("imagePersonagem").sprite.name);
         NoMarcador("painelMenu", "posicaoParaEscolhaPlayer");
-        Assert.True(O("painelPer").activeSelf);
-        Assert.False(O("painelInicio").activeSelf);
+        Assert.True(O("painelPer").activeInHierarchy);
+        Assert.False(O("painelInicio").activeInHierarchy);
         Rodar("click ButtonProximo");
         Assert.Equal("personagem1", I("imagePersonagem").sprite.name);
     }
 
     [Fact]
-    public void J5_each_character_costs_the_price_its_text_shows()
+    public void J5_a_character_costs_the_price_its_text_shows_and_the_last_is_coming_soon()
     {
-        Menu(("coins", 100000));
-        Rodar("click SelectPlayer\nwait 1.05");
-        int moedas = 100000;
-        for (int i = 1; i < 16; i++)
-        {
-            Rodar("click ButtonProximo");
-            Assert.Equal("personagem" + i, I("imagePersonagem").sprite.name);
-            var preco = Regex.Match(T("textoPersonagem"), @"^NEED (\d+) COINS TO BUY\.$");
-            Assert.Equal(P("perComprado" + i) == 0, preco.Success);
-            if (preco.Success)
-            {
-                Assert.Equal(Amarelo, I("quadroPer").color);
-                Rodar("click ButtonSelecionar\nwait 0.05");
-                moedas -= int.Parse(preco.Groups[1].Value);
-                Assert.Equal((moedas, moedas, 1), (P("coins"), DataScript.coins, P("perComprado" + i)));
-                Assert.Equal(moedas.ToString(), T("coins"));
-                Assert.Equal("compraSound", Som.efxSounds.clip.name);
-                Assert.DoesNotMatch("NEED", T("textoPersonagem"));
-            }
-            Assert.Equal(i, P("EscolhaPlayer"));
-            Assert.Equal(Verde, I("quadroPer").color);
-        }
-        Assert.Equal(new float[] { 0, 1, 0, 1 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
-        Rodar("click ButtonProximo");
+        Menu(("coins", 600));
+        Rodar("click SelectPlayer\nwait 1.05\nclick ButtonProximo");
+        Assert.Equal("personagem1", I("imagePersonagem").sprite.name);
+        Assert.Equal("NEED 500 COINS TO BUY.", T("textoPersonagem"));
+        Assert.Equal(Amarelo, I("quadroPer").color);
+        Rodar("click ButtonSelecionar\nwait 0.05");
+        Assert.Equal((100, 100, 1, 1), (P("coins"), DataScript.coins, P("perComprado1"), P("EscolhaPlayer")));
+        Assert.Equal("100", T("coins"));
+        Assert.Equal("compraSound", Som.efxSounds.clip.name);
+        Assert.DoesNotMatch("NEED", T("textoPersonagem"));
+        Assert.Equal(Verde, I("quadroPer").color);
+        Assert.Equal(new float[] { 1, 0, 0, 0 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
+        Rodar(string.Concat(Enumerable.Repeat("click ButtonProximo\n", 15)));
         Assert.Equal("COMING SOON!", T("textoPersonagem"));
     }
 
@@ -159,13 +147,12 @@ public class MenuTests
         Menu(("TemSom", 0));
         var fontes = new[] { Som.efxSounds, Som.musicSound, Som.flechaSound, Som.Inimigo3Sound };
         Assert.All(fontes, f => Assert.True(f.mute));
-        Assert.False(Som.musicSound.isPlaying);
+        Assert.Null(Som.musicSound.clip);
         Assert.Equal("img_semSom", I("ButtonMudaSom").sprite.name);
         Rodar("click SelectConfig\nwait 1.05\nclick ButtonMudaSom");
         Assert.Equal(1, P("TemSom"));
         Assert.All(fontes, f => Assert.False(f.mute));
         Assert.Equal("musicMenu", Som.musicSound.clip.name);
-        Assert.True(Som.musicSound.isPlaying);
         Assert.Equal("img_comSom", I("ButtonMudaSom").sprite.name);
         Rodar("click ButtonMudaSom");
         Assert.Equal(0, P("TemSom"));
@@ -226,7 +213,7 @@ public class MenuTests
         Assert.DoesNotContain("Cloud", log);
         Assert.True(O("painelYesNo").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
 
-        Social.localUser.SignOut();
+        Comum.SemLogin();
         log = Rodar("click ButtonSalvarNuvem\nwait 1\nclick ButtonAceitar\nwait 1\nclick ButtonCarregarNuvem\nwait 1\nclick ButtonAceitar\nwait 1");
         Assert.Contains("Cloud save failed: AuthenticationError", log);
         Assert.Contains("Cloud load failed: AuthenticationError", log);

@@ -7,15 +7,11 @@ namespace GooglePlayGames.Native.Cwrapper
 {
     internal static class CommonErrorStatus
     {
+        // Only the values its callers use: a positive status is a success, a negative one an error.
         internal enum ResponseStatus
         {
             VALID = 1,
-            VALID_BUT_STALE = 2,
-            ERROR_LICENSE_CHECK_FAILED = -1,
-            ERROR_INTERNAL = -2,
-            ERROR_NOT_AUTHORIZED = -3,
-            ERROR_VERSION_UPDATE_REQUIRED = -4,
-            ERROR_TIMEOUT = -5,
+            ERROR_NOT_AUTHORIZED = -1,
         }
     }
 
@@ -34,45 +30,30 @@ namespace GooglePlayGames.Native.Cwrapper
         /// <summary>Tests only (the native library makes these): a response and its handle.</summary>
         internal static IntPtr CreateResponse(CommonErrorStatus.ResponseStatus status, IntPtr capabilities)
         {
-            lock (responses)
-            {
-                var handle = new IntPtr(nextHandle++);
-                responses[handle] = new Response { status = status, capabilities = capabilities };
-                return handle;
-            }
+            var handle = new IntPtr(nextHandle++);
+            responses[handle] = new Response { status = status, capabilities = capabilities };
+            return handle;
         }
 
         /// <summary>Tests only: how often the response was released.</summary>
         internal static int ReleaseCount(IntPtr handle)
         {
-            lock (responses)
-            {
-                return Find(handle, false).released;
-            }
+            return Find(handle, false).released;
         }
 
         internal static void VideoManager_GetCaptureCapabilitiesResponse_Dispose(HandleRef self)
         {
-            lock (responses)
-            {
-                Find(self.Handle, true).released++;
-            }
+            Find(self.Handle, true).released++;
         }
 
         internal static CommonErrorStatus.ResponseStatus VideoManager_GetCaptureCapabilitiesResponse_GetStatus(HandleRef self)
         {
-            lock (responses)
-            {
-                return Find(self.Handle, true).status;
-            }
+            return Find(self.Handle, true).status;
         }
 
         internal static IntPtr VideoManager_GetCaptureCapabilitiesResponse_GetVideocapabilities(HandleRef self)
         {
-            lock (responses)
-            {
-                return Find(self.Handle, true).capabilities;
-            }
+            return Find(self.Handle, true).capabilities;
         }
 
         private static Response Find(IntPtr handle, bool live)
@@ -129,9 +110,6 @@ namespace GooglePlayGames.Native.PInvoke
             : base(pointer)
         {
         }
-
-        /// <summary>Tests only: the wrapped pointer.</summary>
-        internal IntPtr Pointer => SelfPtr().Handle;
 
         // No caller releases capabilities through the C wrapper, so the stand-in keeps no record of them.
         protected override void CallDispose(HandleRef selfPointer)

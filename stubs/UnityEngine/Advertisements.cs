@@ -13,7 +13,7 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static bool isSupported => true;
-        public static bool isInitialized { get; private set; }
+        public static bool isInitialized { get; internal set; }
         public static bool debugMode { get; set; }
 
         public static void Initialize(string gameId, bool testMode)
@@ -34,13 +34,6 @@ namespace UnityEngine.Advertisements
         {
             Console.WriteLine("Unity Ads: showing ad " + (placement ?? "(default)"));
             options?.resultCallback?.Invoke(ShowResult.Finished);
-        }
-
-        /// <summary>Host and tests only (not Unity's): forgets the initialization.</summary>
-        public static void Reset()
-        {
-            isInitialized = false;
-            debugMode = false;
         }
     }
 }

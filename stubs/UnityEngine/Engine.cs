@@ -80,7 +80,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Reset()
+        public static void Reset(int seed)
         {
             foreach (GameObject go in objetos) MarcarDestruido(go);
             objetos.Clear();
@@ -95,9 +95,11 @@ namespace UnityEngine
             acumulado = 0;
             mouse = Vector3.zero;
             alvoApertado = mouseApertado = mouseDesceu = mouseSubiu = false;
-            PlayerPrefs.DeleteAll();
-            Social.localUser.SignOut();
-            Advertisements.Advertisement.Reset();
+            PlayerPrefs.valores.Clear();
+            Social.localUser.authenticated = false;
+            Advertisements.Advertisement.isInitialized = false;
+            Advertisements.Advertisement.debugMode = false;
+            Random.gerador = new System.Random(seed);
         }
 
         // ---- the frame ----

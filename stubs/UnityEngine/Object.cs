@@ -31,8 +31,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return id.GetHashCode(); }
 
-        public override string ToString() { return name; }
-
         public static T Instantiate<T>(T original) where T : Object { return Engine.Clonar(original, null, null); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -60,8 +58,6 @@ namespace UnityEngine
         [NonSerialized] internal bool mantido;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -76,7 +72,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return t; } }
-        public bool activeSelf { get { return ativo; } }
         public bool activeInHierarchy { get { return ativo && (t.pai is null || t.pai.go.activeInHierarchy); } }
 
         public void SetActive(bool value)
@@ -138,8 +133,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
-        public void SendMessage(string methodName) { Engine.Chamar(this, methodName); }
-
         public static GameObject Find(string name)
         {
             foreach (GameObject go in Engine.objetos)
@@ -172,12 +165,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type tipo) { return go.GetComponent(tipo); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 
         public T GetComponentInParent<T>()
         {
@@ -188,8 +179,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public bool CompareTag(string tag) { return go.tag == tag; }
     }
 
     public class Behaviour : Component
@@ -225,8 +214,6 @@ namespace UnityEngine
             get { return pai is null ? localPosition : pai.position + localPosition; }
             set { localPosition = pai is null ? value : value - pai.position; }
         }
-
-        public Transform parent { get { return pai; } set { SetParent(value); } }
 
         internal Transform Raiz { get { return pai is null ? this : pai.Raiz; } }
 

@@ -67,7 +67,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return Engine.emFixed ? fixedDeltaTime : 1 / 60f; } }
         public static float fixedDeltaTime { get { return 0.02f; } }
-        public static float time { get { return (float)Engine.tempo; } }
     }
 
     public class Sprite : Object
@@ -75,15 +74,14 @@ namespace UnityEngine
         public Bounds bounds;
 
         // Host-only: a blank placeholder where the art would be.
-        public static Sprite Placeholder(string name, float width = 1, float height = 1)
+        public static Sprite Placeholder(string name)
         {
-            return new Sprite { name = name, bounds = new Bounds(Vector3.zero, new Vector3(width, height, 0)) };
+            return new Sprite { name = name, bounds = new Bounds(Vector3.zero, Vector3.one) };
         }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
     }
 
@@ -98,7 +96,6 @@ namespace UnityEngine
     {
         internal readonly List<(string parametro, float segundos, string metodo)> eventos = new List<(string, float, string)>();
 
-        public RuntimeAnimatorController() { }
         public RuntimeAnimatorController(string name) { this.name = name; }
 
         // Host-only: a clip event, as Unity keeps them in animation clips. While bool P is true (or
@@ -156,8 +153,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public class AudioClip : Object
@@ -172,12 +168,11 @@ namespace UnityEngine
         public float pitch = 1;
         float volumeAtual = 1;
         public bool mute;
-        public bool isPlaying;
 
         public float volume { get { return volumeAtual; } set { volumeAtual = Mathf.Clamp01(value); } }
 
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Collider2D : Behaviour
@@ -212,20 +207,16 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> valores = new Dictionary<string, object>();
+        internal static readonly Dictionary<string, int> valores = new Dictionary<string, int>();
 
-        public static int GetInt(string key, int defaultValue = 0) { return valores.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        public static int GetInt(string key, int defaultValue = 0) { return valores.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { valores[key] = value; }
-        public static string GetString(string key, string defaultValue = "") { return valores.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-        public static void SetString(string key, string value) { valores[key] = value; }
         public static bool HasKey(string key) { return valores.ContainsKey(key); }
-        public static void DeleteAll() { valores.Clear(); }
-        public static void Save() { }
 
         // Host-only, for printing.
-        public static IEnumerable<KeyValuePair<string, string>> All
+        public static IEnumerable<KeyValuePair<string, int>> All
         {
-            get { return valores.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString())).ToList(); }
+            get { return valores.OrderBy(p => p.Key, StringComparer.Ordinal).ToList(); }
         }
     }
 
@@ -257,7 +248,7 @@ namespace UnityEngine
 
     public class LocalUser
     {
-        public bool authenticated { get; private set; }
+        public bool authenticated { get; internal set; }
 
         public void Authenticate(Action<bool> callback)
         {
@@ -265,9 +256,6 @@ namespace UnityEngine
             Console.WriteLine("Social: signed in");
             callback?.Invoke(true);
         }
-
-        // Host-only: nobody signed in, as after a failed start-up sign-in.
-        public void SignOut() { authenticated = false; }
     }
 
     public static class Social

@@ -40,9 +40,8 @@ namespace UnityEngine.UI
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        Image imagem;
 
-        public Image image { get { return imagem ?? GetComponent<Image>(); } set { imagem = value; } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable
