@@ -8,8 +8,10 @@ Cenas.Registrar();
 string arquivo = args.Length > 0 ? args[0] : null;
 if (arquivo != null && File.Exists(arquivo))
     foreach (var par in File.ReadAllLines(arquivo))
-        if (par.Contains('='))
-            PlayerPrefs.SetInt(par.Split('=')[0].Trim(), int.Parse(par.Split('=')[1]));
+    {
+        var chaveValor = par.Split('=');
+        if (chaveValor.Length > 1) PlayerPrefs.SetInt(chaveValor[0].Trim(), int.Parse(chaveValor[1]));
+    }
 Engine.LoadScene("Logo");
 string linha;
 while ((linha = Console.ReadLine()) != null)
