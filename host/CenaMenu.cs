@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 public static partial class Cenas
 {
-    // Prices from the select screen's texts ("NEED 500 COINS TO BUY." ...); the last entry is "COMING SOON!".
-    static readonly int[] Precos = { 0, 500, 1000, 2000, 3000, 0, 0, 1500, 2000, 1000, 2500, 4000, 7500, 4000, 8000, 5000, 0 };
+    // Prices from the select screen's texts ("NEED 500 COINS TO BUY." ...); the last entry, "COMING SOON!", has none.
+    static readonly int[] Precos = { 0, 500, 1000, 2000, 3000, 0, 0, 1500, 2000, 1000, 2500, 4000, 7500, 4000, 8000, 5000 };
 
     static void CenaMenu()
     {

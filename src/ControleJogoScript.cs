@@ -235,6 +235,7 @@ public class ControleJogoScript : MonoBehaviour {
         if (podeReviver && coins >= 200) {
             //atualiza a coleção de moedas
             coins -= 200;
+            PlayerPrefs.SetInt("coins", coins);
             AudioMananger.instancieAudioMananger.PlaySingle(clickComprar);
             //Não pode mais nesse jogo revidar.
             podeReviver = false;
@@ -264,7 +265,7 @@ public class ControleJogoScript : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
 
         if (apareceuADS) {
-            StopCoroutine(ViuADSpraReviver());
+            yield break;
         }
 
         player.GetComponent<CircleCollider2D>().enabled = false;

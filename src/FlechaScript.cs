@@ -28,7 +28,7 @@ public class FlechaScript : MonoBehaviour {
         {
             moveSpeed = moveSpeed * -1;
             sprite.flipX = true;
-            GetComponent<BoxCollider2D>().offset = new Vector2(-GetComponent<BoxCollider2D>().offset.x, -GetComponent<BoxCollider2D>().offset.y);
+            GetComponent<BoxCollider2D>().offset = new Vector2(-GetComponent<BoxCollider2D>().offset.x, GetComponent<BoxCollider2D>().offset.y);
         }
 	}
 
@@ -67,7 +67,7 @@ public class FlechaScript : MonoBehaviour {
             if (praEsquerda)
             {
                 // A leftward arrow builds a different rotation for the particles.
-                Instantiate(particula_Madeira, transform.position, new Quaternion(particula_Madeira.transform.rotation.x + 180, -90, 90, 0));
+                Instantiate(particula_Madeira, transform.position, Quaternion.Euler(particula_Madeira.transform.rotation.x + 180, -90, 90));
             }
             else
             {
@@ -80,7 +80,7 @@ public class FlechaScript : MonoBehaviour {
         {
             if (praEsquerda)
             {
-                Instantiate(particula_Madeira, transform.position, new Quaternion(particula_Madeira.transform.rotation.x + 180, -90, 90, 0));
+                Instantiate(particula_Madeira, transform.position, Quaternion.Euler(particula_Madeira.transform.rotation.x + 180, -90, 90));
             }
             else
             {
@@ -95,7 +95,7 @@ public class FlechaScript : MonoBehaviour {
         {
             if (praEsquerda)
             {
-                Instantiate(particula_Madeira, transform.position, new Quaternion(particula_Madeira.transform.rotation.x + 180, -90, 90, 0));
+                Instantiate(particula_Madeira, transform.position, Quaternion.Euler(particula_Madeira.transform.rotation.x + 180, -90, 90));
             }
             else
             {

@@ -81,9 +81,8 @@ public class Inimigo3Script : InimigoBaseScript
         if (speedReacaoAtack >= 0.35f && Camera.main.GetComponent<ControleJogoScript>().TempoGet > 40)
         {
             // The wind-up shortens as game time T grows: 1 - (1 + T/40) * 0.02. At T = 80 that is
-            // 0.94, and it nears 0.35 around T = 1260. Values below 0.35 are raised back to it by
-            // the next branch.
-            speedReacaoAtack = 1f - ((1f - ((Camera.main.GetComponent<ControleJogoScript>().TempoGet / 40) * -1f)) * 0.02f);
+            // 0.94, and it reaches 0.35 around T = 1260, where it stays.
+            speedReacaoAtack = Mathf.Max(0.35f, 1f - ((1f - ((Camera.main.GetComponent<ControleJogoScript>().TempoGet / 40) * -1f)) * 0.02f));
         }
         else if (speedReacaoAtack < 0.35)
         {

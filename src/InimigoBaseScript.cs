@@ -256,7 +256,7 @@ public abstract class InimigoBaseScript : MonoBehaviour {
         // One puddle, 0.3 below the body, after 1 s, and only for non-explosion deaths.
         if (contTempoMorte > 1 && !temsangue && !anim.GetBool("Explosao"))
         {
-            Instantiate(pocaSangue, new Vector2(transform.position.x, transform.position.y - 0.3f), new Quaternion(Random.Range((0), 280), 0f, 0f, 0f));
+            Instantiate(pocaSangue, new Vector2(transform.position.x, transform.position.y - 0.3f), Quaternion.Euler(Random.Range((0), 280), 0f, 0f));
             temsangue = true;
         }
         // The last second fades alpha from 1 to 0: at 4.5 s it is 0.5.

@@ -137,6 +137,7 @@ public class InimigoTutorial : MonoBehaviour {
     }
     void FixedUpdate()
     {
+        if (anim.GetBool("Morte")) return;
         //Pode mexer o player entao anda normal
         if (tutorial.podeMexerPlayer == true)
         {

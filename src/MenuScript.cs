@@ -494,7 +494,7 @@ public class MenuScript : MonoBehaviour
                 PlayerPrefs.SetInt("perComprado" + selecaoAtual, 1);
                 AudioMananger.instancieAudioMananger.PlaySingle(compraSound);
             }
-            else if (selecaoAtual != PlayerPrefs.GetInt("EscolhaPlayer") && PlayerPrefs.GetInt("perComprado" + selecaoAtual) == 0 && PlayerPrefs.GetInt("coins") < valorPer[selecaoAtual])
+            else if (selecaoAtual != imagensEscolhaPersonagem.Length - 1 && selecaoAtual != PlayerPrefs.GetInt("EscolhaPlayer") && PlayerPrefs.GetInt("perComprado" + selecaoAtual) == 0 && PlayerPrefs.GetInt("coins") < valorPer[selecaoAtual])
             {
                 AudioMananger.instancieAudioMananger.PlaySingle(semDinheiroSound);
             }

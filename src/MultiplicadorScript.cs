@@ -51,7 +51,7 @@ public class MultiplicadorScript : MonoBehaviour
         }
         if (contTempo>1.5f)
         {
-            sprite.color = new Color(1, 1, 1, 2-contTempo);
+            sprite.color = new Color(1, 1, 1, (2-contTempo)*2);
         }
         if (contTempo >=2)
         {

@@ -29,7 +29,7 @@ public class ParteTrasFlecha : MonoBehaviour {
 
             if (GetComponentInParent<FlechaScript>().praEsquerda)
             {
-                Instantiate(GetComponentInParent<FlechaScript>().particula_Madeira, transform.position, new Quaternion(GetComponentInParent<FlechaScript>().particula_Madeira.transform.rotation.x + 180, -90, 90, 0));
+                Instantiate(GetComponentInParent<FlechaScript>().particula_Madeira, transform.position, Quaternion.Euler(GetComponentInParent<FlechaScript>().particula_Madeira.transform.rotation.x + 180, -90, 90));
             }
             else
             {

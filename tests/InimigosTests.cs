@@ -121,14 +121,16 @@ public class InimigosTests
     [InlineData(-1f, true)]
     [InlineData(0.7f, false)]
     [InlineData(0.2f, true)]
-    public void Inimigo3_lunge_kills_unless_the_player_dash_is_under_0_7_s(float dash, bool morre)
+    [InlineData(-1f, true, 2500f)]
+    public void Inimigo3_lunge_kills_unless_the_player_dash_is_under_0_7_s(float dash, bool morre, float tempo = 0)
     {
         Arena.Fase();
         var e = Arena.Inimigo(2, 0.5f, 0);
         Comum.Rodar("wait 0.1");
         Assert.False(Arena.Morto);
         Esperar(() => Arena.Anim(e).GetBool("Atack"));
-        // The wind-up lasts 1 s and the lunge lands about 0.1 s later; a tap on the spot dashes in place.
+        if (tempo > 0) Arena.Tempo(tempo);
+        // The wind-up lasts 1 s (0.35 s late in a run) and the lunge lands about 0.1 s later; a tap on the spot dashes in place.
         if (dash >= 0) Comum.Rodar($"wait {dash}\ntap 0 0");
         Comum.Rodar("wait 1.5");
         Assert.Equal(morre, Arena.Morto);

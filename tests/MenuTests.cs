@@ -83,6 +83,8 @@ public class MenuTests
         Assert.Equal(new float[] { 1, 0, 0, 0 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
         Rodar(string.Concat(Enumerable.Repeat("click ButtonProximo\n", 15)));
         Assert.Equal("COMING SOON!", T("textoPersonagem"));
+        Rodar("click ButtonSelecionar");
+        Assert.Equal(100, P("coins"));
     }
 
     [Fact]

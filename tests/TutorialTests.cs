@@ -19,7 +19,10 @@ public class TutorialTests
         s = Comum.Rodar("wait 1.5\ntap -4 0\nwait 0.15\nshow");
         Assert.DoesNotContain("camera at (0, 0)", s);
         Assert.Contains("Morte", s);
+        var morto = System.Array.Find(GameObject.FindGameObjectsWithTag("Inimigo"), o => o.GetComponent<Animator>().GetBool("Morte"));
+        var onde = morto.transform.position;
         s = Comum.Rodar("wait 1\ntap 3 0\nwait 1\ntap -3 0\nwait 1");
+        Assert.Equal(onde, morto.transform.position);
         Assert.Equal(1, PlayerPrefs.GetInt("PrimeiraVez"));
         s = Comum.Rodar("show\nwait 2\nshow");
         Assert.Contains("scene Loading", s);

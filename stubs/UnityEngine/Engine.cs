@@ -423,14 +423,6 @@ namespace UnityEngine
             c.ate = c.it.Current is WaitForSeconds espera ? tempo + espera.segundos : 0;
         }
 
-        internal static void PararCorrotinas(MonoBehaviour dono, IEnumerator it)
-        {
-            foreach (Corrotina c in corrotinas.ToArray())
-            {
-                if (c.dono == dono && c.it == it) { c.fim = true; corrotinas.Remove(c); }
-            }
-        }
-
         internal static void Agendar(MonoBehaviour dono, string metodo, float segundos)
         {
             agendados.Add(new Agendado { dono = dono, metodo = metodo, ate = tempo + segundos, quadroMin = quadro + 1 });

@@ -195,8 +195,6 @@ namespace UnityEngine
             return Engine.IniciarCorrotina(this, (IEnumerator)Engine.Metodo(GetType(), methodName, 0).Invoke(this, null));
         }
 
-        public void StopCoroutine(IEnumerator routine) { Engine.PararCorrotinas(this, routine); }
-
         public void Invoke(string methodName, float time) { Engine.Agendar(this, methodName, time); }
     }
 
