@@ -47,7 +47,6 @@ static class Arena
 
 public class FaseTests
 {
-    // J13
     [Fact]
     public void Stage_makes_the_chosen_character_shows_records_and_counts_after_the_countdown()
     {
@@ -69,7 +68,6 @@ public class FaseTests
         Assert.Contains("textoTempo: text \"2\" a=1", s);
     }
 
-    // J14
     [Fact]
     public void Tap_dashes_to_the_point_with_smoke_and_hold_walks_toward_the_finger()
     {
@@ -101,7 +99,6 @@ public class FaseTests
         Assert.Equal(segundo, Arena.P.transform.position.y > 1.5f);
     }
 
-    // J18
     [Fact]
     public void Pause_opens_the_panel_and_stops_clock_and_enemies_until_resume()
     {
@@ -135,7 +132,6 @@ public class FaseTests
         Assert.Contains("painelMenu", s);
     }
 
-    // J19
     [Fact]
     public void Death_opens_the_panel_then_saves_and_reports_the_new_record_and_resume_restarts()
     {
@@ -197,7 +193,6 @@ public class FaseTests
         Assert.Equal((1000, 120), (PlayerPrefs.GetInt("RecordPontos"), PlayerPrefs.GetInt("RecordTempo")));
     }
 
-    // J20
     [Fact]
     public void Coin_revive_takes_200_explodes_the_enemies_and_gives_control_back()
     {
@@ -254,7 +249,6 @@ public class FaseTests
         Assert.True(Arena.Morto);
     }
 
-    // J21
     [Fact]
     public void Sixth_death_shows_an_interstitial_and_restarts_the_count()
     {

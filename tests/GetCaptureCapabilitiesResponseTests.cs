@@ -4,7 +4,7 @@ using Xunit;
 using C = GooglePlayGames.Native.Cwrapper.VideoManager;
 using Status = GooglePlayGames.Native.Cwrapper.CommonErrorStatus.ResponseStatus;
 
-// J24: GetCaptureCapabilitiesResponse as the plugin's callers use it.
+// GetCaptureCapabilitiesResponse as the plugin's callers use it.
 public class GetCaptureCapabilitiesResponseTests
 {
     [Fact]

@@ -13,7 +13,6 @@ public class InimigosTests
         for (int n = 0; n < 600 && !ate(); n++) Engine.RunFrame();
     }
 
-    // J15
     [Fact]
     public void Dash_kills_scores_by_kill_count_pays_coins_and_the_body_fades_then_its_door_sends_another()
     {
@@ -40,7 +39,6 @@ public class InimigosTests
         Assert.Equal("0,0,1,1", Portas());
     }
 
-    // J16
     [Fact]
     public void Doors_open_by_time()
     {
@@ -91,7 +89,6 @@ public class InimigosTests
         if (tipos.Contains('3')) Assert.NotNull(GameObject.Find("buracoChao(Clone)"));
     }
 
-    // J17
     [Fact]
     public void First_wave_enemy_chases_and_kills_a_standing_player()
     {

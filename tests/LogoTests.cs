@@ -5,14 +5,14 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 logo, J2 first-launch defaults, J3 loading screen.
+// The logo, the first launch's defaults and the loading screen.
 public class LogoTests
 {
     static string Cena() => SceneManager.GetActiveScene().name;
     static T Parte<T>(string nome) where T : Component => Engine.Objects.First(o => o.name == nome).GetComponent<T>();
 
     [Fact]
-    public void J1_logo_fades_in_and_out_then_the_menu_loads()
+    public void Logo_fades_in_and_out_then_the_menu_loads()
     {
         Comum.Novo();
         Application.targetFrameRate = -1;
@@ -34,7 +34,7 @@ public class LogoTests
     }
 
     [Fact]
-    public void J2_first_launch_seeds_the_defaults()
+    public void First_launch_seeds_the_defaults()
     {
         Comum.Novo();
         Comum.Cena("Logo");
@@ -62,7 +62,7 @@ public class LogoTests
     }
 
     [Fact]
-    public void J3_loading_shows_a_tip_cycles_the_handle_then_loads_the_scene()
+    public void Loading_shows_a_tip_cycles_the_handle_then_loads_the_scene()
     {
         Comum.Novo(3);
         PlayerPrefs.SetInt("Lingua", 1);

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// J4–J11, J22, J23: the menu as the host sets it up, driven by clicks.
+// The menu as the host sets it up, driven by clicks.
 public class MenuTests
 {
     static GameObject O(string nome) => Engine.Objects.First(o => o.name == nome);
@@ -36,7 +36,7 @@ public class MenuTests
         Assert.Equal(O(marcador).transform.position.x, O(objeto).transform.position.x, 0.5);
 
     [Fact]
-    public void J4_panel_buttons_slide_the_menu_to_their_panel()
+    public void Panel_buttons_slide_the_menu_to_their_panel()
     {
         Menu();
         var paineis = new[] { "painelInicio", "painelPer", "painelFase", "painelInfo", "painelConfig" };
@@ -67,7 +67,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_a_character_costs_the_price_its_text_shows_and_the_last_is_coming_soon()
+    public void A_character_costs_the_price_its_text_shows_and_the_last_is_coming_soon()
     {
         Menu(("coins", 600));
         Rodar("click SelectPlayer\nwait 1.05\nclick ButtonProximo");
@@ -129,7 +129,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_stages_are_chosen_by_browsing_and_change_the_background()
+    public void Stages_are_chosen_by_browsing_and_change_the_background()
     {
         Menu(("EscolhaFase", 2));
         Assert.Equal("fundoFase3", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
@@ -144,7 +144,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_sound_button_mutes_and_unmutes_every_source()
+    public void Sound_button_mutes_and_unmutes_every_source()
     {
         Menu(("TemSom", 0));
         var fontes = new[] { Som.efxSounds, Som.musicSound, Som.flechaSound, Som.Inimigo3Sound };
@@ -177,7 +177,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_the_flag_switches_every_text_between_the_languages()
+    public void The_flag_switches_every_text_between_the_languages()
     {
         Menu(("Lingua", 1));
         NaLingua(1);
@@ -188,7 +188,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_a_cloud_save_comes_back_on_another_device()
+    public void A_cloud_save_comes_back_on_another_device()
     {
         Menu(("coins", 700), ("perComprado3", 1), ("RecordPontos", 120));
         Rodar("click SelectConfig\nwait 1.05\nclick ButtonSalvarNuvem\nwait 1");
@@ -224,7 +224,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J10_a_finished_video_gives_100_coins()
+    public void A_finished_video_gives_100_coins()
     {
         Menu();
         Rodar("click ViewAdsForReward\nwait 0.4");
@@ -255,7 +255,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_start_fades_out_then_loads_the_chosen_stage()
+    public void Start_fades_out_then_loads_the_chosen_stage()
     {
         Menu(("PrimeiraVez", 1), ("EscolhaFase", 2));
         var tela = I("telaPrtea");
@@ -282,7 +282,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J22_one_audio_manager_plays_through_every_scene()
+    public void One_audio_manager_plays_through_every_scene()
     {
         Comum.Novo();
         PlayerPrefs.SetInt("PrimeiraVez", 1);
@@ -309,7 +309,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J23_the_background_fills_the_view_times_ajusteTela()
+    public void The_background_fills_the_view_times_ajusteTela()
     {
         Menu();
         var fundo = O("fundoMenu");

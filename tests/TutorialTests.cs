@@ -3,7 +3,6 @@ using Xunit;
 
 public class TutorialTests
 {
-    // J12
     [Fact]
     public void Tutorial_enemies_stand_then_chase_and_when_all_die_the_chosen_stage_loads()
     {
