@@ -6,10 +6,10 @@ using Xunit;
 /// <summary>What the stage tests share: the scene's controller and player, enemies put where a test needs them.</summary>
 static class Arena
 {
-    public static ControleJogoScript C => Camera.main.GetComponent<ControleJogoScript>();
-    public static GameObject P => C.player;
+    public static ControleJogoScript Controle => Camera.main.GetComponent<ControleJogoScript>();
+    public static GameObject Player => Controle.player;
     public static Animator Anim(GameObject o) => o.GetComponent<Animator>();
-    public static bool Morto => Anim(P).GetBool("Morte");
+    public static bool Morto => Anim(Player).GetBool("Morte");
 
     /// <summary>Fase1 with the character and prefs given, 0.1 s into its 3 s countdown.</summary>
     public static void Fase(int per = 0, int semente = 1, params (string, int)[] prefs)
@@ -33,7 +33,7 @@ static class Arena
     /// <summary>An Inimigo1 against the player: its touch kills a player who is not dashing.</summary>
     public static void Morrer()
     {
-        var p = P.transform.position;
+        var p = Player.transform.position;
         Inimigo(0, p.x + 0.5f, p.y);
         Comum.Rodar("wait 0.05");
     }
@@ -42,7 +42,7 @@ static class Arena
 
     // The clock is private; tests that need a late minute put it there instead of waiting for it.
     public static void Tempo(float t) =>
-        typeof(ControleJogoScript).GetField("contTempo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(C, t);
+        typeof(ControleJogoScript).GetField("contTempo", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Controle, t);
 }
 
 public class FaseTests
@@ -78,13 +78,13 @@ public class FaseTests
         s = Comum.Rodar("wait 0.65\nshow");
         Assert.DoesNotContain("fumaca(Clone)", s);
         Comum.Rodar("wait 0.1");
-        Assert.False(Arena.Anim(Arena.P).GetBool("Atack"));
-        Assert.InRange(Arena.P.transform.position.x, 2.9f, 3f);
+        Assert.False(Arena.Anim(Arena.Player).GetBool("Atack"));
+        Assert.InRange(Arena.Player.transform.position.x, 2.9f, 3f);
         s = Comum.Rodar("hold -3 0.5 1\nshow");
         // 0.8 s of walking at 60 % of speed 4, after the 0.2 s that tell a hold from a tap.
-        Assert.InRange(Arena.P.transform.position.x, 3 - 0.85f * 2.4f, 3 - 0.75f * 2.4f);
+        Assert.InRange(Arena.Player.transform.position.x, 3 - 0.85f * 2.4f, 3 - 0.75f * 2.4f);
         Assert.Contains("sprite personagem0 a=1 flipX", s);
-        Assert.True(Arena.Anim(Arena.P).GetBool("Virado_270g"));
+        Assert.True(Arena.Anim(Arena.Player).GetBool("Virado_270g"));
     }
 
     [Theory]
@@ -95,8 +95,8 @@ public class FaseTests
     {
         Arena.Fase(3);
         Comum.Rodar($"tap 2 0\nwait {apos}\ntap {x} {y}\nwait 0.8");
-        Assert.Equal(segundo, Arena.Anim(Arena.P).GetBool("Atack2"));
-        Assert.Equal(segundo, Arena.P.transform.position.y > 1.5f);
+        Assert.Equal(segundo, Arena.Anim(Arena.Player).GetBool("Atack2"));
+        Assert.Equal(segundo, Arena.Player.transform.position.y > 1.5f);
     }
 
     [Fact]
@@ -180,7 +180,7 @@ public class FaseTests
     public void Records_report_the_achievements_they_reach_and_retry_a_missed_sign_in()
     {
         Arena.Fase();
-        Arena.C.RecebePontos(1000);
+        Arena.Controle.RecebePontos(1000);
         Arena.Tempo(120.5f);
         Comum.SemLogin();
         Arena.Morrer();
@@ -211,7 +211,7 @@ public class FaseTests
         Assert.True(Arena.Anim(longe).GetBool("Explosao") && Arena.Anim(longe).GetBool("Morte"));
         Assert.Contains("Inimigo1_braco1(Clone)", s);
         Comum.Rodar("tap -3 0\nwait 1");
-        Assert.True(Arena.P.transform.position.x < -2);
+        Assert.True(Arena.Player.transform.position.x < -2);
     }
 
     [Fact]
@@ -243,7 +243,7 @@ public class FaseTests
         Assert.Contains("renascenoUni(Clone)", s);
         Comum.Rodar("wait 1.1");
         Assert.False(Arena.Morto);
-        Assert.Equal("personagem11_2", Arena.Anim(Arena.P).runtimeAnimatorController.name);
+        Assert.Equal("personagem11_2", Arena.Anim(Arena.Player).runtimeAnimatorController.name);
         Arena.Morrer();
         Comum.Rodar("wait 4");
         Assert.True(Arena.Morto);

@@ -44,7 +44,7 @@ public class InimigosTests
     {
         Arena.Fase();
         // An untouchable player keeps the clock running while the doors are watched.
-        Arena.P.GetComponent<CircleCollider2D>().enabled = false;
+        Arena.Player.GetComponent<CircleCollider2D>().enabled = false;
         Comum.Rodar("wait 4");
         Assert.Equal("", Portas());
         Comum.Rodar("wait 0.35");
@@ -62,9 +62,9 @@ public class InimigosTests
     public void Door_picks_the_type_by_time_and_caps_the_mages(float t, int magos, string tipos)
     {
         Arena.Fase();
-        Arena.P.GetComponent<CircleCollider2D>().enabled = false;
+        Arena.Player.GetComponent<CircleCollider2D>().enabled = false;
         Arena.Tempo(t);
-        Arena.C.contMago = magos;
+        Arena.Controle.contMago = magos;
         var portas = Enumerable.Range(0, 6).Select(i => Comum.Obj("Porta" + i).GetComponent<SpawnadorScript>()).ToList();
         var vistos = new SortedSet<char>();
         for (int k = 0; k < 4; k++)
@@ -81,7 +81,7 @@ public class InimigosTests
                 // The mage rises from a hole in the arena, not from its door.
                 var p = o.transform.position;
                 Assert.True(System.Math.Abs(p.x) <= 5.5f && System.Math.Abs(p.y) <= 2.25f);
-                Assert.True(Vector2.Distance(p, Arena.P.transform.position) >= 1);
+                Assert.True(Vector2.Distance(p, Arena.Player.transform.position) >= 1);
                 Assert.True(Arena.Anim(o).GetBool("Nascendo"));
             }
         }

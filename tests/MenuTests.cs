@@ -7,10 +7,10 @@ using Xunit;
 // The menu as the host sets it up, driven by clicks.
 public class MenuTests
 {
-    static GameObject O(string nome) => Engine.Objects.First(o => o.name == nome);
-    static string T(string nome) => O(nome).GetComponent<Text>().text;
-    static Image I(string nome) => O(nome).GetComponent<Image>();
-    static int P(string chave) => PlayerPrefs.GetInt(chave);
+    static GameObject Objeto(string nome) => Engine.Objects.First(o => o.name == nome);
+    static string Texto(string nome) => Objeto(nome).GetComponent<Text>().text;
+    static Image Imagem(string nome) => Objeto(nome).GetComponent<Image>();
+    static int Pref(string chave) => PlayerPrefs.GetInt(chave);
     static string Cena() => SceneManager.GetActiveScene().name;
     static AudioMananger Som => AudioMananger.instancieAudioMananger;
     static readonly Color Verde = new Color(0, 1, 0, 1), Amarelo = new Color(1, 1, 0, 1);
@@ -33,7 +33,7 @@ public class MenuTests
     }
 
     static void NoMarcador(string objeto, string marcador) =>
-        Assert.Equal(O(marcador).transform.position.x, O(objeto).transform.position.x, 0.5);
+        Assert.Equal(Objeto(marcador).transform.position.x, Objeto(objeto).transform.position.x, 0.5);
 
     [Fact]
     public void Panel_buttons_slide_the_menu_to_their_panel()
@@ -49,7 +49,7 @@ public class MenuTests
         {
             Rodar($"click {botao}\nwait 1.05");
             NoMarcador("painelMenu", marcador);
-            foreach (var p in paineis) Assert.Equal(p == painel, O(p).activeInHierarchy);
+            foreach (var p in paineis) Assert.Equal(p == painel, Objeto(p).activeInHierarchy);
         }
     }
 
@@ -58,12 +58,12 @@ public class MenuTests
     {
         Menu();
         Rodar("click SelectPlayer\nwait 0.7\nclick ButtonProximo\nclick Voltar\nwait 1");
-        Assert.Equal("personagem0", I("imagePersonagem").sprite.name);
+        Assert.Equal("personagem0", Imagem("imagePersonagem").sprite.name);
         NoMarcador("painelMenu", "posicaoParaEscolhaPlayer");
-        Assert.True(O("painelPer").activeInHierarchy);
-        Assert.False(O("painelInicio").activeInHierarchy);
+        Assert.True(Objeto("painelPer").activeInHierarchy);
+        Assert.False(Objeto("painelInicio").activeInHierarchy);
         Rodar("click ButtonProximo");
-        Assert.Equal("personagem1", I("imagePersonagem").sprite.name);
+        Assert.Equal("personagem1", Imagem("imagePersonagem").sprite.name);
     }
 
     [Fact]
@@ -71,20 +71,20 @@ public class MenuTests
     {
         Menu(("coins", 600));
         Rodar("click SelectPlayer\nwait 1.05\nclick ButtonProximo");
-        Assert.Equal("personagem1", I("imagePersonagem").sprite.name);
-        Assert.Equal("NEED 500 COINS TO BUY.", T("textoPersonagem"));
-        Assert.Equal(Amarelo, I("quadroPer").color);
+        Assert.Equal("personagem1", Imagem("imagePersonagem").sprite.name);
+        Assert.Equal("NEED 500 COINS TO BUY.", Texto("textoPersonagem"));
+        Assert.Equal(Amarelo, Imagem("quadroPer").color);
         Rodar("click ButtonSelecionar\nwait 0.05");
-        Assert.Equal((100, 100, 1, 1), (P("coins"), DataScript.coins, P("perComprado1"), P("EscolhaPlayer")));
-        Assert.Equal("100", T("coins"));
+        Assert.Equal((100, 100, 1, 1), (Pref("coins"), DataScript.coins, Pref("perComprado1"), Pref("EscolhaPlayer")));
+        Assert.Equal("100", Texto("coins"));
         Assert.Equal("compraSound", Som.efxSounds.clip.name);
-        Assert.DoesNotMatch("NEED", T("textoPersonagem"));
-        Assert.Equal(Verde, I("quadroPer").color);
-        Assert.Equal(new float[] { 1, 0, 0, 0 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
+        Assert.DoesNotMatch("NEED", Texto("textoPersonagem"));
+        Assert.Equal(Verde, Imagem("quadroPer").color);
+        Assert.Equal(new float[] { 1, 0, 0, 0 }, new[] { "moeda", "speed", "atack", "vida" }.Select(s => Objeto(s).GetComponent<Slider>().value));
         Rodar(string.Concat(Enumerable.Repeat("click ButtonProximo\n", 15)));
-        Assert.Equal("COMING SOON!", T("textoPersonagem"));
+        Assert.Equal("COMING SOON!", Texto("textoPersonagem"));
         Rodar("click ButtonSelecionar");
-        Assert.Equal(100, P("coins"));
+        Assert.Equal(100, Pref("coins"));
     }
 
     [Fact]
@@ -95,19 +95,19 @@ public class MenuTests
         Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
         Rodar("click ButtonProximo\nclick ButtonSelecionar");
         Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
-        Assert.Equal((499, 0, 0), (P("coins"), P("perComprado1"), P("EscolhaPlayer")));
-        Assert.Equal("NEED 500 COINS TO BUY.", T("textoPersonagem"));
-        Assert.True(O("ButtonSelecionar").GetComponent<Button>().interactable);
+        Assert.Equal((499, 0, 0), (Pref("coins"), Pref("perComprado1"), Pref("EscolhaPlayer")));
+        Assert.Equal("NEED 500 COINS TO BUY.", Texto("textoPersonagem"));
+        Assert.True(Objeto("ButtonSelecionar").GetComponent<Button>().interactable);
         Rodar("click ButtonProximo\nclick ButtonProximo\nclick ButtonProximo\nclick ButtonProximo");
-        Assert.Equal((5, 5), (P("EscolhaPlayer"), DataScript.escolhaPersonagem));
-        Assert.False(O("ButtonSelecionar").GetComponent<Button>().interactable);
+        Assert.Equal((5, 5), (Pref("EscolhaPlayer"), DataScript.escolhaPersonagem));
+        Assert.False(Objeto("ButtonSelecionar").GetComponent<Button>().interactable);
         Rodar("click ButtonProximo\nclick ButtonProximo");
-        Assert.Equal(6, P("EscolhaPlayer"));
-        Assert.Equal(Amarelo, I("quadroPer").color);
+        Assert.Equal(6, Pref("EscolhaPlayer"));
+        Assert.Equal(Amarelo, Imagem("quadroPer").color);
         Rodar("click ButtonAnterior");
-        Assert.Equal(6, P("EscolhaPlayer"));
-        Assert.Equal(Verde, I("quadroPer").color);
-        Assert.Equal(new Color(0, 1, 0, .4f), I("ButtonSelecionar").color);
+        Assert.Equal(6, Pref("EscolhaPlayer"));
+        Assert.Equal(Verde, Imagem("quadroPer").color);
+        Assert.Equal(new Color(0, 1, 0, .4f), Imagem("ButtonSelecionar").color);
     }
 
     [Fact]
@@ -115,32 +115,32 @@ public class MenuTests
     {
         Menu(("coins", 100000));
         Rodar("click SelectPlayer\nwait 1.05" + string.Concat(Enumerable.Repeat("\nclick ButtonProximo", 16)) + "\nclick ButtonSelecionar");
-        Assert.Equal("emBreve", I("imagePersonagem").sprite.name);
-        Assert.Equal((6, 100000, 0), (P("EscolhaPlayer"), P("coins"), P("perComprado16")));
-        Assert.Equal(new float[4], new[] { "moeda", "speed", "atack", "vida" }.Select(s => O(s).GetComponent<Slider>().value));
+        Assert.Equal("emBreve", Imagem("imagePersonagem").sprite.name);
+        Assert.Equal((6, 100000, 0), (Pref("EscolhaPlayer"), Pref("coins"), Pref("perComprado16")));
+        Assert.Equal(new float[4], new[] { "moeda", "speed", "atack", "vida" }.Select(s => Objeto(s).GetComponent<Slider>().value));
         Rodar("click ButtonProximo");
         Assert.Equal("semDinheiroSound", Som.efxSounds.clip.name);
-        Assert.Equal("emBreve", I("imagePersonagem").sprite.name);
+        Assert.Equal("emBreve", Imagem("imagePersonagem").sprite.name);
 
         Rodar("click Voltar\nwait 1.05\nclick SelectFase\nwait 1.05" + string.Concat(Enumerable.Repeat("\nclick ButtonProximoFase", 5)) + "\nclick ButtonSelecionarFase");
-        Assert.Equal("faseEmBreve", I("imageFase").sprite.name);
-        Assert.Equal((4, 4), (P("EscolhaFase"), DataScript.escolhaFase));
-        Assert.Equal("fundoFase5", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("faseEmBreve", Imagem("imageFase").sprite.name);
+        Assert.Equal((4, 4), (Pref("EscolhaFase"), DataScript.escolhaFase));
+        Assert.Equal("fundoFase5", Objeto("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
     }
 
     [Fact]
     public void Stages_are_chosen_by_browsing_and_change_the_background()
     {
         Menu(("EscolhaFase", 2));
-        Assert.Equal("fundoFase3", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("fundoFase3", Objeto("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
         Rodar("click SelectFase\nwait 1.05");
-        Assert.Equal("fase3", I("imageFase").sprite.name);
-        Assert.Equal(Verde, I("quadroStage").color);
+        Assert.Equal("fase3", Imagem("imageFase").sprite.name);
+        Assert.Equal(Verde, Imagem("quadroStage").color);
         Rodar("click ButtonAnteriorFase");
-        Assert.Equal((1, 1), (P("EscolhaFase"), DataScript.escolhaFase));
-        Assert.Equal("fase2", I("imageFase").sprite.name);
-        Assert.Equal("fundoFase2", O("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal(Verde, I("quadroStage").color);
+        Assert.Equal((1, 1), (Pref("EscolhaFase"), DataScript.escolhaFase));
+        Assert.Equal("fase2", Imagem("imageFase").sprite.name);
+        Assert.Equal("fundoFase2", Objeto("fundoMenu").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(Verde, Imagem("quadroStage").color);
     }
 
     [Fact]
@@ -150,16 +150,16 @@ public class MenuTests
         var fontes = new[] { Som.efxSounds, Som.musicSound, Som.flechaSound, Som.Inimigo3Sound };
         Assert.All(fontes, f => Assert.True(f.mute));
         Assert.Null(Som.musicSound.clip);
-        Assert.Equal("img_semSom", I("ButtonMudaSom").sprite.name);
+        Assert.Equal("img_semSom", Imagem("ButtonMudaSom").sprite.name);
         Rodar("click SelectConfig\nwait 1.05\nclick ButtonMudaSom");
-        Assert.Equal(1, P("TemSom"));
+        Assert.Equal(1, Pref("TemSom"));
         Assert.All(fontes, f => Assert.False(f.mute));
         Assert.Equal("musicMenu", Som.musicSound.clip.name);
-        Assert.Equal("img_comSom", I("ButtonMudaSom").sprite.name);
+        Assert.Equal("img_comSom", Imagem("ButtonMudaSom").sprite.name);
         Rodar("click ButtonMudaSom");
-        Assert.Equal(0, P("TemSom"));
+        Assert.Equal(0, Pref("TemSom"));
         Assert.All(fontes, f => Assert.True(f.mute));
-        Assert.Equal("img_semSom", I("ButtonMudaSom").sprite.name);
+        Assert.Equal("img_semSom", Imagem("ButtonMudaSom").sprite.name);
     }
 
     static readonly string[] Traduzidos = { "textPainelConfig", "textGanhaMoeda", "textDevelopers", "textMusicProductor", "tutorial1", "tutorial2", "pack2", "textoPersonagem" };
@@ -171,9 +171,9 @@ public class MenuTests
 
     static void NaLingua(int lingua)
     {
-        Assert.Equal(lingua, P("Lingua"));
-        Assert.Equal(Textos[lingua], Traduzidos.Select(T));
-        Assert.Equal(lingua == 0 ? "bandeiraEUA" : "bandeiraBrasil", I("TrocaBandeira").sprite.name);
+        Assert.Equal(lingua, Pref("Lingua"));
+        Assert.Equal(Textos[lingua], Traduzidos.Select(Texto));
+        Assert.Equal(lingua == 0 ? "bandeiraEUA" : "bandeiraBrasil", Imagem("TrocaBandeira").sprite.name);
     }
 
     [Fact]
@@ -192,18 +192,18 @@ public class MenuTests
     {
         Menu(("coins", 700), ("perComprado3", 1), ("RecordPontos", 120));
         Rodar("click SelectConfig\nwait 1.05\nclick ButtonSalvarNuvem\nwait 1");
-        Assert.Equal("YOU WILL REPLACE EXISTING DATA IN THE CLOUD. DO YOU WISH TO CONTINUE?", T("textPainelYesOurNo"));
-        Assert.Equal(0, O("painelYesNo").transform.position.y, 0.1);
+        Assert.Equal("YOU WILL REPLACE EXISTING DATA IN THE CLOUD. DO YOU WISH TO CONTINUE?", Texto("textPainelYesOurNo"));
+        Assert.Equal(0, Objeto("painelYesNo").transform.position.y, 0.1);
         Assert.Contains("Cloud save: Success", Rodar("click ButtonAceitar\nwait 1"));
-        Assert.True(O("painelYesNo").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+        Assert.True(Objeto("painelYesNo").transform.position.y > Objeto("posicaoParaGanhaMoeda").transform.position.y - 0.3);
 
         Menu();
         Rodar("click SelectConfig\nwait 1.05\nclick ButtonCarregarNuvem\nwait 1");
-        Assert.Equal("YOU WILL REPLACE EXISTING DATA ON THE DEVICE. DO YOU WISH TO CONTINUE?", T("textPainelYesOurNo"));
+        Assert.Equal("YOU WILL REPLACE EXISTING DATA ON THE DEVICE. DO YOU WISH TO CONTINUE?", Texto("textPainelYesOurNo"));
         Rodar("click ButtonAceitar\nwait 0.1");
-        Assert.Equal((700, 1, 120), (P("coins"), P("perComprado3"), P("RecordPontos")));
+        Assert.Equal((700, 1, 120), (Pref("coins"), Pref("perComprado3"), Pref("RecordPontos")));
         Assert.Equal(700, DataScript.coins);
-        Assert.Equal("700", T("coins"));
+        Assert.Equal("700", Texto("coins"));
     }
 
     [Fact]
@@ -213,14 +213,14 @@ public class MenuTests
         Assert.True(Social.localUser.authenticated);
         string log = Rodar("click SelectConfig\nwait 1.05\nclick ButtonSalvarNuvem\nwait 1\nclick ButtonNegar\nwait 1");
         Assert.DoesNotContain("Cloud", log);
-        Assert.True(O("painelYesNo").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+        Assert.True(Objeto("painelYesNo").transform.position.y > Objeto("posicaoParaGanhaMoeda").transform.position.y - 0.3);
 
         Comum.SemLogin();
         log = Rodar("click ButtonSalvarNuvem\nwait 1\nclick ButtonAceitar\nwait 1\nclick ButtonCarregarNuvem\nwait 1\nclick ButtonAceitar\nwait 1");
         Assert.Contains("Cloud save failed: AuthenticationError", log);
         Assert.Contains("Cloud load failed: AuthenticationError", log);
         Assert.DoesNotContain("written", log);
-        Assert.Equal(300, P("coins"));
+        Assert.Equal(300, Pref("coins"));
     }
 
     [Fact]
@@ -228,13 +228,13 @@ public class MenuTests
     {
         Menu();
         Rodar("click ViewAdsForReward\nwait 0.4");
-        Assert.Equal("WATCH A VIDEO AD TO WIN 100 COINS?", T("textPanel"));
+        Assert.Equal("WATCH A VIDEO AD TO WIN 100 COINS?", Texto("textPanel"));
         NoMarcador("panelYesNoAds", "posicaoInicial");
         Assert.Contains("showing ad rewardedVideo", Rodar("click ShowRewardedAd\nwait 1"));
-        Assert.Equal(100, P("coins"));
-        Assert.Equal("100", T("coins"));
-        Assert.Equal(O("positionInitial").transform.position.y, O("panelYesNoAds").transform.position.y, 0.01);
-        Assert.Equal(0, O("painelGanhaMoeda").transform.position.y, 0.2);
+        Assert.Equal(100, Pref("coins"));
+        Assert.Equal("100", Texto("coins"));
+        Assert.Equal(Objeto("positionInitial").transform.position.y, Objeto("panelYesNoAds").transform.position.y, 0.01);
+        Assert.Equal(0, Objeto("painelGanhaMoeda").transform.position.y, 0.2);
     }
 
     [Fact]
@@ -242,23 +242,23 @@ public class MenuTests
     {
         Menu(("Lingua", 1));
         Rodar("click ViewAdsForReward\nwait 0.4");
-        Assert.Equal("ASSISTIR UM VIDEO AD PARA GANHAR 100 MOEDAS?", T("textPanel"));
+        Assert.Equal("ASSISTIR UM VIDEO AD PARA GANHAR 100 MOEDAS?", Texto("textPanel"));
         Rodar("click ReturnPanelYesNoAds\nwait 0.4");
-        Assert.Equal(O("positionInitial").transform.position.y, O("panelYesNoAds").transform.position.y, 0.01);
-        Assert.Equal(0, P("coins"));
+        Assert.Equal(Objeto("positionInitial").transform.position.y, Objeto("panelYesNoAds").transform.position.y, 0.01);
+        Assert.Equal(0, Pref("coins"));
         Rodar("click ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 0.4\nclick ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 1");
-        Assert.Equal(100, P("coins"));
+        Assert.Equal(100, Pref("coins"));
         Rodar("click ButtonOKGanhaMoeda\nwait 1");
-        Assert.True(O("painelGanhaMoeda").transform.position.y > O("posicaoParaGanhaMoeda").transform.position.y - 0.3);
+        Assert.True(Objeto("painelGanhaMoeda").transform.position.y > Objeto("posicaoParaGanhaMoeda").transform.position.y - 0.3);
         Rodar("click ViewAdsForReward\nwait 0.4\nclick ShowRewardedAd\nwait 1");
-        Assert.Equal(200, P("coins"));
+        Assert.Equal(200, Pref("coins"));
     }
 
     [Fact]
     public void Start_fades_out_then_loads_the_chosen_stage()
     {
         Menu(("PrimeiraVez", 1), ("EscolhaFase", 2));
-        var tela = I("telaPrtea");
+        var tela = Imagem("telaPrtea");
         Rodar("click CarregaSceneStart\nwait 0.75");
         Assert.Equal((1f, 1f), (tela.color.a, Som.musicSound.volume));
         Rodar("wait 1");
@@ -312,7 +312,7 @@ public class MenuTests
     public void The_background_fills_the_view_times_ajusteTela()
     {
         Menu();
-        var fundo = O("fundoMenu");
+        var fundo = Objeto("fundoMenu");
         var tamanho = fundo.GetComponent<SpriteRenderer>().sprite.bounds.size;
         float altura = Camera.main.orthographicSize * fundo.GetComponent<AspectRatioSprie>().ajusteTela;
         Assert.Equal(altura * Screen.width / Screen.height, fundo.transform.localScale.x * tamanho.x, 0.001);
