@@ -16,31 +16,31 @@ public static class Comandos
     {
         int comentario = linha.IndexOf('#');
         if (comentario >= 0) linha = linha.Substring(0, comentario);
-        var p = linha.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-        if (p.Length == 0) return;
+        var palavras = linha.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (palavras.Length == 0) return;
         try
         {
-            switch (p[0])
+            switch (palavras[0])
             {
-                case "wait" when p.Length == 2:
-                    Engine.Run(Numero(p[1]));
+                case "wait" when palavras.Length == 2:
+                    Engine.Run(Numero(palavras[1]));
                     break;
-                case "tap" when p.Length == 3:
-                    Toque(Numero(p[1]), Numero(p[2]), 0);
+                case "tap" when palavras.Length == 3:
+                    Toque(Numero(palavras[1]), Numero(palavras[2]), 0);
                     break;
-                case "hold" when p.Length == 4:
-                    Toque(Numero(p[1]), Numero(p[2]), Numero(p[3]));
+                case "hold" when palavras.Length == 4:
+                    Toque(Numero(palavras[1]), Numero(palavras[2]), Numero(palavras[3]));
                     break;
-                case "click" when p.Length >= 2:
-                    Clicar(string.Join(" ", p.Skip(1)), saida);
+                case "click" when palavras.Length >= 2:
+                    Clicar(string.Join(" ", palavras.Skip(1)), saida);
                     break;
-                case "focus" when p.Length == 2 && (p[1] == "off" || p[1] == "on"):
-                    Engine.Focus(p[1] == "on");
+                case "focus" when palavras.Length == 2 && (palavras[1] == "off" || palavras[1] == "on"):
+                    Engine.Focus(palavras[1] == "on");
                     break;
-                case "show" when p.Length == 1:
+                case "show" when palavras.Length == 1:
                     Tela.Mostrar(saida);
                     break;
-                case "prefs" when p.Length == 1:
+                case "prefs" when palavras.Length == 1:
                     foreach (var par in PlayerPrefs.All)
                         saida.WriteLine($"{par.Key} = {par.Value}");
                     break;

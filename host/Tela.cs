@@ -20,7 +20,7 @@ public static class Tela
         saida.WriteLine("scene " + SceneManager.GetActiveScene().name);
         var camera = Camera.main;
         if (camera != null)
-            saida.WriteLine($"camera at {Ponto(camera.transform.position)} size {N(camera.orthographicSize)}");
+            saida.WriteLine($"camera at {Ponto(camera.transform.position)} size {Valor(camera.orthographicSize)}");
         var objetos = Engine.Objects.Where(o => o != null && o.activeInHierarchy).ToList();
         foreach (var objeto in objetos)
         {
@@ -29,20 +29,20 @@ public static class Tela
         }
         foreach (var objeto in objetos)
             foreach (var fonte in objeto.GetComponents<AudioSource>())
-                saida.WriteLine($"audio {objeto.name}: clip {(fonte.clip != null ? fonte.clip.name : "none")}, mute {fonte.mute}, volume {N(fonte.volume)}");
+                saida.WriteLine($"audio {objeto.name}: clip {(fonte.clip != null ? fonte.clip.name : "none")}, mute {fonte.mute}, volume {Valor(fonte.volume)}");
     }
 
     static List<string> Partes(GameObject objeto)
     {
         var partes = new List<string>();
         var texto = objeto.GetComponent<Text>();
-        if (texto != null) partes.Add($"text \"{(texto.text ?? "").Replace("\n", "\\n")}\" a={N(texto.color.a)}");
+        if (texto != null) partes.Add($"text \"{(texto.text ?? "").Replace("\n", "\\n")}\" a={Valor(texto.color.a)}");
         var imagem = objeto.GetComponent<Image>();
-        if (imagem != null) partes.Add($"image {Nome(imagem.sprite)} a={N(imagem.color.a)}");
+        if (imagem != null) partes.Add($"image {Nome(imagem.sprite)} a={Valor(imagem.color.a)}");
         var figura = objeto.GetComponent<SpriteRenderer>();
-        if (figura != null) partes.Add($"sprite {Nome(figura.sprite)} a={N(figura.color.a)}" + (figura.flipX ? " flipX" : ""));
+        if (figura != null) partes.Add($"sprite {Nome(figura.sprite)} a={Valor(figura.color.a)}" + (figura.flipX ? " flipX" : ""));
         var barra = objeto.GetComponent<Slider>();
-        if (barra != null) partes.Add($"slider {N(barra.value)}");
+        if (barra != null) partes.Add($"slider {Valor(barra.value)}");
         var botao = objeto.GetComponent<Button>();
         if (botao != null) partes.Add("button " + (botao.enabled ? "enabled" : "disabled") + (botao.interactable ? " interactable" : " not-interactable"));
         if (partes.Count > 0 && Move(objeto)) partes.Add("at " + Ponto(objeto.transform.position));
@@ -74,7 +74,7 @@ public static class Tela
 
     static string Nome(UnityEngine.Object o) => o != null ? o.name : "none";
 
-    static string Ponto(Vector3 p) => $"({N(p.x)}, {N(p.y)})";
+    static string Ponto(Vector3 p) => $"({Valor(p.x)}, {Valor(p.y)})";
 
-    static string N(float v) => Math.Abs(v) < 0.005f ? "0" : v.ToString("0.##", CultureInfo.InvariantCulture);
+    static string Valor(float v) => Math.Abs(v) < 0.005f ? "0" : v.ToString("0.##", CultureInfo.InvariantCulture);
 }
