@@ -126,7 +126,7 @@ public class PlayerDoisDashScript : PlayerBaseScript
             // Smoke is spawned every frame during the first 0.4s of each dash.
             if (contTempoAtack < 0.4)
             {
-                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation) as GameObject;
+                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation);
             }
         }
         if (anim.GetBool("Atack")&&anim.GetBool("Atack2"))
@@ -137,7 +137,7 @@ public class PlayerDoisDashScript : PlayerBaseScript
             }
             if (contTempoAtack < 0.4)
             {
-                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation) as GameObject;
+                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation);
             }
         }
         if (anim.GetBool("Andando"))

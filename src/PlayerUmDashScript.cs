@@ -84,7 +84,7 @@ public class PlayerUmDashScript : PlayerBaseScript
             // Smoke trails only during the first 0.4s of the dash.
             if (contTempoAtack < 0.4)
             {
-                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation) as GameObject;
+                fumacaDestruir = Instantiate(fumaca, spawnadorFumaca.transform.position, fumaca.transform.rotation);
             }
         }
 

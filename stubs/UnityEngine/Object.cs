@@ -168,7 +168,6 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type tipo) { return go.GetComponent(tipo); }
 
         public T GetComponentInParent<T>()
         {
